@@ -1,0 +1,152 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TMPro;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// School dialogue with three speakers; the celular panel appears at sentence index 6 and the end
+/// shows botoesEscolha.
+/// </summary>
+public class DialogueManagerEscola : MonoBehaviour
+{
+    public TextMeshProUGUI dialogueText;
+    public GameObject caixaDialogo;
+    public GameObject botaoDialogo;
+    public GameObject botaoCena;
+    private int index;
+    public float typingSpeed = 0.02f; 
+    public GameObject botaoContinue;
+    public GameObject celular;
+    public GameObject botoesEscolha;
+    public GameObject exclamacao;
+    public MusicaManager music;
+    public Animator animatorJogador;
+    public Animator animatorPessoa1;
+    public Animator animatorPessoa2;
+
+    [SerializeField] private AudioClip teclaSound;
+    private AudioSource audioSource;
+
+    //faixa de pitch pra dar uma variação maior
+    [Range(1f, 3f)]
+    [SerializeField] private float minPitch = 1f;
+    [Range(1f, 3f)]
+    [SerializeField] private float maxPitch = 3f;
+    [Range(0f, 10f)]
+    [SerializeField] private float volume = 0.5f;
+
+    [TextArea(3,10)]
+    public string[] sentences;
+
+    public void StartDialogue(){
+        music = FindObjectOfType<MusicaManager>();
+        music.AbaixaVolume(0.15f);
+        audioSource = gameObject.AddComponent<AudioSource>();
+        audioSource.volume = volume;
+        caixaDialogo.SetActive(true);
+        StartCoroutine(Type());
+
+        //colocar os personagens ao lado certo
+        if (sentences[index].Contains("Ada")){
+            dialogueText.color = new Color(0f, 255f, 205f);
+            animatorJogador.SetBool("falando", true);
+            animatorPessoa1.SetBool("falando", false);
+            animatorPessoa2.SetBool("falando", false);
+        }else if (sentences[index].Contains("Emily")){
+            // Color32 uses 0..255 bytes, unlike the float Color used by the other branches.
+            dialogueText.color = new Color32(255, 92, 119, 255);
+            animatorJogador.SetBool("falando", false);
+            animatorPessoa1.SetBool("falando", true);
+            animatorPessoa2.SetBool("falando", false);
+        }else if (sentences[index].Contains("Joana")){
+            dialogueText.color = new Color(255f, 255f, 255f);
+            animatorJogador.SetBool("falando", false);
+            animatorPessoa2.SetBool("falando", true);
+            animatorPessoa1.SetBool("falando", false);
+        }
+
+        botaoContinue.SetActive(false);
+        exclamacao.SetActive(false);
+    }
+
+    public void Update()
+    {
+        // Continue is offered only after typing matches the sentence exactly.
+        if(dialogueText.text == sentences[index]){
+            botaoContinue.SetActive(true);
+        }
+
+        // From index 6 onward the phone stays shown, as nothing here hides it.
+        if(index == 6){
+            celular.SetActive(true);
+        }
+    }
+
+    public void DisplayNextSentence(){
+        botaoContinue.SetActive(false);
+
+        //ver se tem mais frases, se n tiver fim do dialogo
+        if(index == sentences.Length - 1){
+            EndDialogue();
+        }
+        else{
+            index++;
+            dialogueText.text = "";
+            StartCoroutine(Type());
+            botaoContinue.SetActive(false);
+
+            //colocar os personagens ao lado certo
+            if (sentences[index].Contains("Ada")){
+                dialogueText.color = new Color(0f, 255f, 205f);
+                animatorJogador.SetBool("falando", true);
+                animatorPessoa1.SetBool("falando", false);
+                animatorPessoa2.SetBool("falando", false);
+            }else if (sentences[index].Contains("Emily")){
+                dialogueText.color = new Color32(255, 92, 119, 255);
+                animatorJogador.SetBool("falando", false);
+                animatorPessoa1.SetBool("falando", true);
+                animatorPessoa2.SetBool("falando", false);
+            }else if (sentences[index].Contains("Joana")){
+                dialogueText.color = new Color(255f, 255f, 255f);
+                animatorJogador.SetBool("falando", false);
+                animatorPessoa2.SetBool("falando", true);
+                animatorPessoa1.SetBool("falando", false);
+            }
+        }
+        
+    }
+
+    void EndDialogue(){
+        caixaDialogo.SetActive(false);
+        music.AumentaVolume();
+        animatorJogador.SetBool("falando", false);
+        animatorPessoa1.SetBool("falando", false);
+        animatorPessoa2.SetBool("falando", false);
+        botoesEscolha.SetActive(true);
+    }
+
+    IEnumerator Type(){
+        foreach(char letter in sentences[index].ToCharArray()){
+            // The count is never reset, so the sound rhythm spans sentences.
+            PlaySound(dialogueText.maxVisibleCharacters);
+            dialogueText.text += letter;
+            dialogueText.maxVisibleCharacters++;
+            yield return new WaitForSeconds(typingSpeed);
+        }
+    }
+
+    public void DisplayNextScene()
+    {
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex +1);
+    }
+
+    private void PlaySound(int charactersPlayed){
+        // Every fifth character plays at a random pitch from minPitch..maxPitch.
+        if(charactersPlayed % 5 == 0){
+            audioSource.pitch = Random.Range(minPitch, maxPitch);
+            audioSource.PlayOneShot(teclaSound);
+        }
+    }
+}
