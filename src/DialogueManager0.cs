@@ -123,7 +123,7 @@ public class DialogueManager0 : MonoBehaviour //dialogo intercalado entre Ada e 
         caixaDialogo.SetActive(false);
         music.AumentaVolume();
         // Final scenes of the story fade to "FIM"; the fade below still runs after this.
-        if (SceneManager.GetActiveScene().name == "CenaPositivaMax" || SceneManager.GetActiveScene().name == "CenaPositiva2" || SceneManager.GetActiveScene().name == "CenaPositiva1" || SceneManager.GetActiveScene().name == "Negativa")//se for a última da história, carrega a tela FIM
+        if (SceneManager.GetActiveScene().name == "CenaPositivaMax" || SceneManager.GetActiveScene().name == "CenaPositiva2" || SceneManager.GetActiveScene().name == "CenaPositiva1" || SceneManager.GetActiveScene().name == "CenaNegativa")//se for a última da história, carrega a tela FIM
         {
             circle.FadeToFim();
             //desativa animação falando. por algum motivo ela continuava ativada ao trocar de cena.
