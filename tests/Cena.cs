@@ -43,8 +43,7 @@ static class Cena
     /// </summary>
     public static MonoBehaviour Dialogo(Type type, params string[] sentences)
     {
-        GameObject gameObject = new GameObject(type.Name);
-        MonoBehaviour manager = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(gameObject, null);
+        MonoBehaviour manager = Componente(new GameObject(type.Name), type);
         foreach (FieldInfo field in type.GetFields())
         {
             if (field.FieldType == typeof(GameObject))
@@ -73,6 +72,11 @@ static class Cena
         Engine.Set(manager, "sentences", sentences);
         Engine.Set(manager, "teclaSound", Tecla);
         return manager;
+    }
+
+    public static MonoBehaviour Componente(GameObject gameObject, Type type)
+    {
+        return (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(gameObject, null);
     }
 
     public static T Campo<T>(object target, string field)

@@ -94,7 +94,7 @@ public class JogoTests
         Rigidbody2D body = ada.AddComponent<Rigidbody2D>();
         SpriteRenderer sprite = ada.AddComponent<SpriteRenderer>();
         Animator animator = ada.AddComponent<Animator>();
-        MonoBehaviour animacao = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(ada, null);
+        MonoBehaviour animacao = Cena.Componente(ada, type);
         Engine.Set(animacao, "rigidbody", body);
         Engine.Set(animacao, "spriteRenderer", sprite);
         Engine.Set(animacao, "animator", animator);

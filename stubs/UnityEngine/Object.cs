@@ -15,16 +15,10 @@ namespace UnityEngine
         {
             foreach (GameObject gameObject in Engine.objects)
             {
-                if (!gameObject.activeSelf)
+                T found = gameObject.activeSelf ? gameObject.GetComponent<T>() : null;
+                if (found != null)
                 {
-                    continue;
-                }
-                foreach (Component component in gameObject.components)
-                {
-                    if (component is T found)
-                    {
-                        return found;
-                    }
+                    return found;
                 }
             }
             return null;
