@@ -14,7 +14,7 @@ public static class Program
     {
         if (sentences.Length == 0)
         {
-            Console.WriteLine("usage: dotnet run --project example -- \"Ada: Bom dia.\" \"Pessoa: Oi, Ada.\" ...");
+            Console.WriteLine("usage: dotnet run --project example -- \"Ada: Bom dia.\" \"Pessoa: Oi.\" ...");
             return 1;
         }
 
