@@ -55,7 +55,7 @@ public class DialogueManager0 : MonoBehaviour //dialogo intercalado entre Ada e 
         // that only mentions Ada also counts as hers.
         if (sentences[index].Contains("Ada")) //vai animar o robo caso seja a fala dele
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
 
@@ -105,7 +105,7 @@ public class DialogueManager0 : MonoBehaviour //dialogo intercalado entre Ada e 
 
         if (sentences[index].Contains("Ada"))//animar robo quando sua fala
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }

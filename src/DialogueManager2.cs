@@ -52,7 +52,7 @@ public class DialogueManager2 : MonoBehaviour //dialogo intercalado entre Ada e 
         // The speaker is chosen by the substring "Ada"; every other sentence animates Pessoa1.
         if (sentences[index].Contains("Ada")) //vai animar o robo caso seja a fala dele
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
 
@@ -99,7 +99,7 @@ public class DialogueManager2 : MonoBehaviour //dialogo intercalado entre Ada e 
 
         if (sentences[index].Contains("Ada")) //vai animar o robo caso seja a fala dele
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
 

@@ -49,7 +49,7 @@ public class DialogueManager3 : MonoBehaviour //dialogo intercalado entre Ada e 
         // A sentence containing "Ada" anywhere is treated as Ada's line.
         if (sentences[index].Contains("Ada"))//vai animar o robo caso seja a fala dele
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
 
@@ -96,7 +96,7 @@ public class DialogueManager3 : MonoBehaviour //dialogo intercalado entre Ada e 
 
         if (sentences[index].Contains("Ada"))//animar robo quando sua fala
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }

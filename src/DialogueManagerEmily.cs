@@ -49,7 +49,7 @@ public class DialogueManagerEmily : MonoBehaviour
 
         //colocar os personagens ao lado certo
         if (sentences[index].Contains("Ada")){
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }else{
@@ -90,7 +90,7 @@ public class DialogueManagerEmily : MonoBehaviour
 
             //colocar os personagens ao lado certo
             if (sentences[index].Contains("Ada")){
-                dialogueText.color = new Color(0f, 255f, 205f);
+                dialogueText.color = new Color32(0, 255, 205, 255);
                 animatorJogador.SetBool("falando", true);
                 animatorPessoa1.SetBool("falando", false);
             }else{

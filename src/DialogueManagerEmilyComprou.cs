@@ -51,7 +51,7 @@ public class DialogueManagerEmilyComprou : MonoBehaviour
 
         //colocar os personagens ao lado certo
         if (sentences[index].Contains("Ada")){
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }else{
@@ -86,7 +86,7 @@ public class DialogueManagerEmilyComprou : MonoBehaviour
 
             //colocar os personagens ao lado certo
             if (sentences[index].Contains("Ada")){
-                dialogueText.color = new Color(0f, 255f, 205f);
+                dialogueText.color = new Color32(0, 255, 205, 255);
                 animatorJogador.SetBool("falando", true);
                 animatorPessoa1.SetBool("falando", false);
             }else{

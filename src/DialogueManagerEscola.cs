@@ -50,12 +50,12 @@ public class DialogueManagerEscola : MonoBehaviour
 
         //colocar os personagens ao lado certo
         if (sentences[index].Contains("Ada")){
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);
         }else if (sentences[index].Contains("Emily")){
-            // Color32 uses 0..255 bytes, unlike the float Color used by the other branches.
+            // Color32 uses 0..255 bytes, unlike the float Color used by the last branch.
             dialogueText.color = new Color32(255, 92, 119, 255);
             animatorJogador.SetBool("falando", false);
             animatorPessoa1.SetBool("falando", true);
@@ -99,7 +99,7 @@ public class DialogueManagerEscola : MonoBehaviour
 
             //colocar os personagens ao lado certo
             if (sentences[index].Contains("Ada")){
-                dialogueText.color = new Color(0f, 255f, 205f);
+                dialogueText.color = new Color32(0, 255, 205, 255);
                 animatorJogador.SetBool("falando", true);
                 animatorPessoa1.SetBool("falando", false);
                 animatorPessoa2.SetBool("falando", false);

@@ -50,12 +50,12 @@ public class DialogueManagerEscola2 : MonoBehaviour
 
         //colocar os personagens ao lado certo
         if (sentences[index].Contains("Ada")){
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);
         }else if (sentences[index].Contains("Emily")){
-            // Bytes 0..255 through Color32, whereas the other branches use the float Color.
+            // Bytes 0..255 through Color32, whereas the last branch uses the float Color.
             dialogueText.color = new Color32(255, 92, 119, 255);
             animatorJogador.SetBool("falando", false);
             animatorPessoa1.SetBool("falando", true);
@@ -96,7 +96,7 @@ public class DialogueManagerEscola2 : MonoBehaviour
 
             //colocar os personagens ao lado certo
             if (sentences[index].Contains("Ada")){
-                dialogueText.color = new Color(0f, 255f, 205f);
+                dialogueText.color = new Color32(0, 255, 205, 255);
                 animatorJogador.SetBool("falando", true);
                 animatorPessoa1.SetBool("falando", false);
                 animatorPessoa2.SetBool("falando", false);

@@ -57,7 +57,7 @@ public class DialogueManagerFestaAberta : MonoBehaviour
         // characters together.
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);
@@ -98,7 +98,7 @@ public class DialogueManagerFestaAberta : MonoBehaviour
         botaoContinue.SetActive(false);
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);

@@ -62,9 +62,7 @@ public class DialogueManagerFestaAberta2 : MonoBehaviour
         // switched to not talking.
         if (sentences[index].Contains("Ada"))
         {
-            // Color takes 0 to 1 floats, so these values are clamped and give full-intensity
-            // channels.
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);
@@ -112,7 +110,7 @@ public class DialogueManagerFestaAberta2 : MonoBehaviour
 
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);

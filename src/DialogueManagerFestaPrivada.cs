@@ -64,8 +64,7 @@ public class DialogueManagerFestaPrivada : MonoBehaviour
         // other people animate as talking.
         if (sentences[index].Contains("Ada"))
         {
-            // Color takes 0 to 1 floats, so values above 1 just give full intensity.
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);
@@ -110,7 +109,7 @@ public class DialogueManagerFestaPrivada : MonoBehaviour
 
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);

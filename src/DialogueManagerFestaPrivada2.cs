@@ -60,7 +60,7 @@ public class DialogueManagerFestaPrivada2 : MonoBehaviour
         // animating.
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);
@@ -105,7 +105,7 @@ public class DialogueManagerFestaPrivada2 : MonoBehaviour
 
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
             animatorPessoa2.SetBool("falando", false);

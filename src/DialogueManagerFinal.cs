@@ -51,7 +51,7 @@ public class DialogueManagerFinal : MonoBehaviour
         // and the player animates. Every other line goes to the other character.
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }
@@ -93,7 +93,7 @@ public class DialogueManagerFinal : MonoBehaviour
         botaoContinue.SetActive(false);
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }

@@ -50,7 +50,7 @@ public class DialogueManagerLicao1 : MonoBehaviour
 
         if(sentences[index].Contains("Ada"))//vai animar o robo caso seja a fala dele
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
 
@@ -163,7 +163,7 @@ public class DialogueManagerLicao1 : MonoBehaviour
 
         if (sentences[index].Contains("Ada"))//vai animar o robo caso seja a fala dele
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
 

@@ -50,9 +50,7 @@ public class DialogueManagerLicao1pt2 : MonoBehaviour
 
         //colocar os personagens ao lado certo
         if (sentences[index].Contains("Ada")){
-            // Color takes 0..1 floats, so components above 1 are clamped on display; this gives
-            // cyan-green and the next branch white.
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }else{
@@ -116,7 +114,7 @@ public class DialogueManagerLicao1pt2 : MonoBehaviour
 
             //colocar os personagens ao lado certo
             if (sentences[index].Contains("Ada")){
-                dialogueText.color = new Color(0f, 255f, 205f);
+                dialogueText.color = new Color32(0, 255, 205, 255);
                 animatorJogador.SetBool("falando", true);
                 animatorPessoa1.SetBool("falando", false);
             }else{

@@ -59,7 +59,7 @@ public class DialogueManagerLicao2 : MonoBehaviour
         StartCoroutine(Type());
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }
@@ -152,7 +152,7 @@ public class DialogueManagerLicao2 : MonoBehaviour
         botaoContinue.SetActive(false);
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }

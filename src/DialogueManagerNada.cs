@@ -55,7 +55,7 @@ public class DialogueManagerNada : MonoBehaviour
         // treated as spoken by the player.
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }
@@ -102,7 +102,7 @@ public class DialogueManagerNada : MonoBehaviour
 
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }

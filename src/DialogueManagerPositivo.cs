@@ -55,7 +55,7 @@ public class DialogueManagerPositivo : MonoBehaviour
         StartCoroutine(Type());
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }
@@ -106,7 +106,7 @@ public class DialogueManagerPositivo : MonoBehaviour
         botaoContinue.SetActive(false);
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0f, 255f, 205f);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }

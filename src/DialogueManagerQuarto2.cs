@@ -58,7 +58,7 @@ public class DialogueManagerQuarto2 : MonoBehaviour
         // treated as spoken by the player.
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }
@@ -109,7 +109,7 @@ public class DialogueManagerQuarto2 : MonoBehaviour
 
         if (sentences[index].Contains("Ada"))
         {
-            dialogueText.color = new Color(0, 255, 205);
+            dialogueText.color = new Color32(0, 255, 205, 255);
             animatorJogador.SetBool("falando", true);
             animatorPessoa1.SetBool("falando", false);
         }

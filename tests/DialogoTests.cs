@@ -54,7 +54,7 @@ public class DialogoTests
         Assert.True(Cena.Campo<GameObject>(manager, "caixaDialogo").activeSelf);
         Assert.Equal(lowersMusic ? 0.15f : 0.25f, source.volume);
         Assert.Equal("A", text.text);
-        Assert.Equal(new Color(0f, 255f, 205f), text.color);
+        Assert.Equal((Color)new Color32(0, 255, 205, 255), text.color);
         Assert.True(ada.GetBool("falando"));
         Assert.False(pessoa.GetBool("falando"));
 
