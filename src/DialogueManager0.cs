@@ -122,7 +122,7 @@ public class DialogueManager0 : MonoBehaviour //dialogo intercalado entre Ada e 
     {
         caixaDialogo.SetActive(false);
         music.AumentaVolume();
-        // Final scenes of the story fade to "FIM"; the fade below still runs after this.
+        // Final scenes of the story fade to "FIM"; the others fade to the next in build order.
         if (SceneManager.GetActiveScene().name == "CenaPositivaMax" || SceneManager.GetActiveScene().name == "CenaPositiva2" || SceneManager.GetActiveScene().name == "CenaPositiva1" || SceneManager.GetActiveScene().name == "CenaNegativa")//se for a última da história, carrega a tela FIM
         {
             circle.FadeToFim();
@@ -130,11 +130,14 @@ public class DialogueManager0 : MonoBehaviour //dialogo intercalado entre Ada e 
             animatorJogador.SetBool("falando", false);
 
         }
+        else
+        {
+            // FadeToLevel relies on the animation event to load the next scene in build order.
+            circle.FadeToLevel();//passa de cena ao termino do dialogo
+        }
         animatorJogador.SetBool("falando", false);
         //desativa animação falando. por algum motivo ela continuava ativada ao trocar de cena.
         animatorPessoa1.SetBool("falando", false);
-        // FadeToLevel relies on the animation event to load the next scene in build order.
-        circle.FadeToLevel();//passa de cena ao termino do dialogo
     }
 
     /// <summary>

@@ -133,6 +133,7 @@ public class DialogoTests
         DialogueManager0 dialogue = Cena.Dialogo<DialogueManager0>("Ada: Fim.");
         Cena.Terminar(dialogue);
         Assert.True(dialogue.circle.animator.GetBool("FadeOutNoEvent"));
+        Assert.False(dialogue.circle.animator.GetBool("FadeOut"));
 
         Engine.Frame(1f);
         Assert.Equal("FIM", SceneManager.GetActiveScene().name);
