@@ -130,6 +130,7 @@ public class DialogueManagerFestaAberta2 : MonoBehaviour
         music.AumentaVolume();
         animatorJogador.SetBool("falando", false);
         animatorPessoa1.SetBool("falando", false);
+        animatorPessoa2.SetBool("falando", false);
         circle.FadeToQuarto4();
     }
 

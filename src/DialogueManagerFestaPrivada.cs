@@ -135,6 +135,7 @@ public class DialogueManagerFestaPrivada : MonoBehaviour
         foto.SetActive(true);
         animatorJogador.SetBool("falando", false);
         animatorPessoa1.SetBool("falando", false);
+        animatorPessoa2.SetBool("falando", false);
         botoes.SetActive(true);
     }
 

@@ -125,6 +125,7 @@ public class DialogueManagerFestaPrivada2 : MonoBehaviour
         music.AumentaVolume();
         animatorJogador.SetBool("falando", false);
         animatorPessoa1.SetBool("falando", false);
+        animatorPessoa2.SetBool("falando", false);
         circle.FadeToQuarto4();
     }
 

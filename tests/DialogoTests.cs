@@ -48,6 +48,7 @@ public class DialogoTests
         GameObject botaoContinue = Cena.Campo<GameObject>(manager, "botaoContinue");
         Animator ada = Cena.Campo<Animator>(manager, "animatorJogador");
         Animator pessoa = Cena.Campo<Animator>(manager, "animatorPessoa1");
+        Animator pessoa2 = type.GetField("animatorPessoa2")?.GetValue(manager) as Animator;
         AudioSource source = musica.GetComponent<AudioSource>();
 
         Cena.Iniciar(manager);
@@ -83,6 +84,7 @@ public class DialogoTests
         Assert.False(Cena.Campo<GameObject>(manager, "caixaDialogo").activeSelf);
         Assert.False(ada.GetBool("falando"));
         Assert.False(pessoa.GetBool("falando"));
+        Assert.False(pessoa2 != null && pessoa2.GetBool("falando"));
         Assert.Equal(0.4f, source.volume);
     }
 
