@@ -81,13 +81,6 @@ public class DialogueManagerQuarto2 : MonoBehaviour
         {
             botaoContinue.SetActive(true);
         }
-        // This is set every frame while `index` is 2. Hiding `site` during that line is undone on
-        // the next frame. Once `index` moves past 2, `site` keeps whatever state it was last
-        // given.
-        if(index == 2)
-        {
-            site.SetActive(true);
-        }
     }
 
     public void DisplayNextSentence()
@@ -101,6 +94,11 @@ public class DialogueManagerQuarto2 : MonoBehaviour
             return;
         }
         index++;
+        // `site` is shown once, when the third line starts, so `CriarSenha` can hide it again.
+        if(index == 2)
+        {
+            site.SetActive(true);
+        }
         // The text is cleared before typing restarts. Otherwise the new letters would be appended
         // to the old line.
         dialogueText.text = "";
@@ -122,8 +120,7 @@ public class DialogueManagerQuarto2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Swaps the `site` object for the `criar` object. If `index` is still 2, `Update` turns `site`
-    /// back on.
+    /// Swaps the `site` object for the `criar` object.
     /// </summary>
     public void CriarSenha()
     {

@@ -262,6 +262,17 @@ public class DialogoTests
         }
     }
 
+    [Fact]
+    public void PasswordPanelReplacesTheSiteOnItsLine()
+    {
+        Cena.Musica();
+        DialogueManagerQuarto2 quarto = Cena.Dialogo<DialogueManagerQuarto2>("x", "x", "x");
+        Cena.Terminar(quarto);
+        quarto.CriarSenha();
+        Engine.Frame(0.02f);
+        Cena.Paineis(quarto, "site-", "criar+");
+    }
+
     [Theory]
     [InlineData(typeof(DialogueManagerQuarto2), "CriarSenha", "site+", "criar-", "site-", "criar+")]
     [InlineData(typeof(DialogueManagerQuarto2), "DesativarBotao", "botao+", "botao-")]
