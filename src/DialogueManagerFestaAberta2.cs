@@ -159,7 +159,7 @@ public class DialogueManagerFestaAberta2 : MonoBehaviour
     {
         // The count never goes below zero, so Abs changes nothing; only every fifth character
         // makes a sound.
-        if(Mathf.Abs(charactersPlayed % 5) == 0)
+        if(charactersPlayed % 5 == 0)
         {
             audioSource.pitch = Random.Range(minPitch, maxPitch);
             audioSource.PlayOneShot(teclaSound);

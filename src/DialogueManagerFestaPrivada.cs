@@ -159,7 +159,7 @@ public class DialogueManagerFestaPrivada : MonoBehaviour
 
     private void PlaySound(int charactersPlayed)
     {
-        if(Mathf.Abs(charactersPlayed % 5) == 0)
+        if(charactersPlayed % 5 == 0)
         {
             audioSource.pitch = Random.Range(minPitch, maxPitch);
             audioSource.PlayOneShot(teclaSound);

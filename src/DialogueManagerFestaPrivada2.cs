@@ -151,7 +151,7 @@ public class DialogueManagerFestaPrivada2 : MonoBehaviour
     private void PlaySound(int charactersPlayed)
     {
         // The count is never negative, so this is just a check for every fifth character.
-        if(Mathf.Abs(charactersPlayed % 5) == 0)
+        if(charactersPlayed % 5 == 0)
         {
             audioSource.pitch = Random.Range(minPitch, maxPitch);
             audioSource.PlayOneShot(teclaSound);

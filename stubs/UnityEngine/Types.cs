@@ -84,14 +84,6 @@ namespace UnityEngine
         }
     }
 
-    public static class Mathf
-    {
-        public static int Abs(int value)
-        {
-            return Math.Abs(value);
-        }
-    }
-
     public enum KeyCode
     {
         Escape = 27
